@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using SWS;
 using UnityEngine;
 using Xunit;
 
@@ -28,6 +30,31 @@ public abstract class GameTest : IDisposable
     }
 
     public void Dispose() => Console.SetOut(console);
+
+    protected static GameObject Find(string name) => Scenes.Find(name);
+
+    /// <summary>Starts the level with the bus and plays the given seconds, then each stop followed by its seconds.</summary>
+    protected static void Play(int level, params object[] steps)
+    {
+        Scenes.Start(level, 0);
+        foreach (object step in steps)
+            Program.Do(Convert.ToString(step, System.Globalization.CultureInfo.InvariantCulture));
+    }
+
+    /// <summary>The numbers of the Passenger_N objects the game has put out and that are still shown.</summary>
+    protected static string Shown() => string.Join(" ", Enumerable.Range(1, 9).Where(i =>
+    {
+        GameObject passenger = GameObject.FindGameObjectWithTag("Passenger_" + i);
+        return passenger != null && passenger.GetComponent<splineMove>().enabled;
+    }));
+
+    protected static string Announcement()
+    {
+        AudioSource thanx = Find("ThanxSound").GetComponent<AudioSource>();
+        return thanx.isPlaying ? thanx.clip.name : "-";
+    }
+
+    protected static string TimerText() => Find("TimerText").GetComponent<UnityEngine.UI.Text>().text;
 
     /// <summary>What was printed since the last call.</summary>
     protected string Printed()

@@ -15,7 +15,7 @@ public class SceneSwitchTest : GameTest
         Assert.Contains("AdMob: showInterstitial shown", Printed());
         Assert.Equal(1, Application.loadedLevel);
         Assert.Equal(4, MenuManager.levelNumber);
-        Assert.Equal("02:30", Scenes.Find("TimerText").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("02:30", TimerText());
     }
 
     [Fact]
@@ -45,7 +45,7 @@ public class SceneSwitchTest : GameTest
         Engine.Run(1);
         Assert.Equal(1, Application.loadedLevel);
         Assert.Equal(2, MenuManager.levelNumber);
-        Assert.Equal("01:40", Scenes.Find("TimerText").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("01:40", TimerText());
         Assert.True(Scenes.Find("GameplayPanel").activeSelf);
         Assert.False(Scenes.Find("CompletePanel").activeSelf);
     }
