@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -74,10 +75,19 @@ public static class Program
         if (Application.loadedLevel != 1)
             return $"t={Time.time:0.00} scene {Application.loadedLevel} (menu) {common}";
         string panel = new[] { "CompletePanel", "FailPanel", "GameOverPanel", "GameplayPanel" }.FirstOrDefault(p => Scenes.Find(p).activeSelf) ?? "none";
-        int passengers = Engine.Objects.Count(o => o.tag.StartsWith("Passenger_") && o.activeInHierarchy && o.GetComponent<SWS.splineMove>().enabled);
-        AudioSource announcement = Scenes.Find("ThanxSound").GetComponent<AudioSource>();
-        string said = announcement.isPlaying ? announcement.clip.name : "-";
-        string timer = Scenes.Find("TimerText").GetComponent<UnityEngine.UI.Text>().text ?? "--:--";
-        return $"t={Time.time:0.00} level {MenuManager.levelNumber} timer {timer} panel {panel} passengers {passengers} announcement {said} {common}";
+        return $"t={Time.time:0.00} level {MenuManager.levelNumber} timer {TimerText() ?? "--:--"} panel {panel} passengers {Shown().Count()} announcement {Announcement()} {common}";
     }
+
+    /// <summary>The numbers of the Passenger_N objects the game has put out and that are still shown.</summary>
+    public static IEnumerable<int> Shown() => Enumerable.Range(1, 9).Where(i =>
+        GameObject.FindGameObjectWithTag("Passenger_" + i)?.GetComponent<SWS.splineMove>().enabled == true);
+
+    /// <summary>The station or thanks clip last played, or "-".</summary>
+    public static string Announcement()
+    {
+        AudioSource thanx = Scenes.Find("ThanxSound").GetComponent<AudioSource>();
+        return thanx.isPlaying ? thanx.clip.name : "-";
+    }
+
+    public static string TimerText() => Scenes.Find("TimerText").GetComponent<UnityEngine.UI.Text>().text;
 }

@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
-using SWS;
 using UnityEngine;
 using Xunit;
 
@@ -42,19 +40,11 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>The numbers of the Passenger_N objects the game has put out and that are still shown.</summary>
-    protected static string Shown() => string.Join(" ", Enumerable.Range(1, 9).Where(i =>
-    {
-        GameObject passenger = GameObject.FindGameObjectWithTag("Passenger_" + i);
-        return passenger != null && passenger.GetComponent<splineMove>().enabled;
-    }));
+    protected static string Shown() => string.Join(" ", Program.Shown());
 
-    protected static string Announcement()
-    {
-        AudioSource thanx = Find("ThanxSound").GetComponent<AudioSource>();
-        return thanx.isPlaying ? thanx.clip.name : "-";
-    }
+    protected static string Announcement() => Program.Announcement();
 
-    protected static string TimerText() => Find("TimerText").GetComponent<UnityEngine.UI.Text>().text;
+    protected static string TimerText() => Program.TimerText();
 
     /// <summary>What was printed since the last call.</summary>
     protected string Printed()
