@@ -69,6 +69,8 @@ using System.Collections; using admob; using UnityEngine;  using global::StartAp
     }
     public void func6()
     {
-        Admob.Instance().removeNativeBanner("defaultNativeBanner");
+        Admob.Instance().removeNativeBanner("Native1");
+        Admob.Instance().removeNativeBanner("Native2");
+        Admob.Instance().removeNativeBanner("Native3");
     }
 } 

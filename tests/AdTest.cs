@@ -7,7 +7,7 @@ using Xunit;
 public class AdTest : GameTest
 {
     [Fact]
-    public void SlotButtonsShowTheirSlotsAndFunc6RemovesDefaultNativeBanner()
+    public void SlotButtonsShowTheirSlotsAndFunc6RemovesTheNatives()
     {
         Scenes.Register();
         Application.LoadLevel(0);
@@ -25,7 +25,7 @@ public class AdTest : GameTest
         Assert.Contains("show Native2: native YOUR_ADMOB_NATIVE_ID_2 280x250 BOTTOM_LEFT", natives);
         Assert.Contains("show Native3: native YOUR_ADMOB_NATIVE_ID_3 280x250 BOTTOM_RIGHT", natives);
         Program.Do("func6");
-        Assert.Contains("removeNativeBanner defaultNativeBanner: none shown", Printed());
+        Assert.Equal("AdMob: removeNativeBanner Native1: removed\nAdMob: removeNativeBanner Native2: removed\nAdMob: removeNativeBanner Native3: removed\n", Printed().Replace("\r", ""));
     }
 
     [Fact]
