@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-/// <summary>Jobs 2 and 3, and the order in which jobs 5, 6 and 13 fall back to the next network.</summary>
+/// <summary>The ad slot buttons, the ad test panel, and the order in which a crash, a pause and a level complete fall back to the next network.</summary>
 public class AdTest : GameTest
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 4, 5, 6, 8, 9 and 14: level setup, crash, pause, music, countdown and interior view.</summary>
+/// <summary>Level setup, crash, pause, music, countdown and interior view.</summary>
 public class LevelTest : GameTest
 {
     [Theory]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 10 to 13: traffic and passengers, pickups, drops and level complete, and the rules they rest on.</summary>
+/// <summary>Traffic and passengers, pickups, drops and level complete, and the rules they rest on.</summary>
 public class PassengerTest : GameTest
 {
     static bool Bool(string name, string parameter) => Find(name).GetComponent<Animator>().GetBool(parameter);

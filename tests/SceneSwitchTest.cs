@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 7: Restart, Next and Home.</summary>
+/// <summary>Restart, Next and Home.</summary>
 public class SceneSwitchTest : GameTest
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 15 and 16: the seat and drop-off triggers, which the physics engine reaches.</summary>
+/// <summary>The seat and drop-off triggers, which the physics engine reaches.</summary>
 public class SeatTest : GameTest
 {
     static Collider Touching(string name) => new GameObject(name).AddComponent<BoxCollider>();
