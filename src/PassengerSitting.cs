@@ -34,11 +34,9 @@ public class PassengerSitting : MonoBehaviour
     {
         // Matching is on the exact GameObject name, so a renamed or instantiated copy (which gets
         // a "(Clone)" suffix) falls through and is ignored.
-        string name = coll.gameObject.name;
-
         // Names not listed here change nothing: the seat stays active and the character keeps
         // walking.
-        switch (name)
+        switch (coll.gameObject.name)
         {
             case "Model_M_Salesman_01":
                 this.gameObject.SetActive(false);
