@@ -90,8 +90,7 @@ using System.Collections; using UnityEngine; using UnityEngine.UI; using Heyzap;
                 // Example: 150 gives minutes 2 and seconds 30, shown as 02:30.
                 int minutes = Mathf.FloorToInt(TimeCounter / 60F);
                 int seconds = Mathf.FloorToInt(TimeCounter - minutes * 60);
-                string niceTime = string.Format("{0:00}:{1:00}", minutes, seconds);
-                Timetxt.text = string.Empty + niceTime;
+                Timetxt.text = string.Format("{0:00}:{1:00}", minutes, seconds);
                 // The warning plays once per second for the last ten values, 9 down to 0.
                 if (TimeCounter<10)
                 {
