@@ -21,7 +21,7 @@ public class GamePlayManager : MonoBehaviour
     "YOUR_ADMOB_INTERSTITIAL_ID");
         admob.Admob.Instance().loadRewardedVideo("YOUR_ADMOB_REWARDED_VIDEO_ID");
         Advertisement.Initialize("YOUR_UNITY_ADS_GAME_ID");
-        Heyzap.HeyzapAds.Start("YOUR_HEYZAP_PUBLISHER_ID", 0);
+        Heyzap.HeyzapAds.Start("YOUR_HEYZAP_PUBLISHER_ID", Heyzap.HeyzapAds.FLAG_NO_OPTIONS);
         Heyzap.HZInterstitialAd.Fetch();
         AppLovin.SetSdkKey("YOUR_APPLOVIN_SDK_KEY");
         AppLovin.InitializeSdk();
