@@ -12,7 +12,7 @@ public class GamePlayManager : MonoBehaviour
     public GameObject[] levels, buses;
     public Material skyboxOffroad, skyboxCity;
     public AudioSource gamePlayMusic;
-    int temp = 1;
+    int soundToggleCount = 1;
 
     private void Awake()
     {
@@ -248,12 +248,12 @@ public class GamePlayManager : MonoBehaviour
     }
     public void changeSound()
     {
-        // temp starts at 1, so the first call plays the music (temp 1, odd) and the second stops
-        // it (temp 2, even).
-        if (temp % 2 == 0)
-        { gamePlayMusic.Stop(); PassengersController.sound = false; temp += 1; }
+        // soundToggleCount starts at 1, so the first call plays the music (1, odd) and the second
+        // stops it (2, even).
+        if (soundToggleCount % 2 == 0)
+        { gamePlayMusic.Stop(); PassengersController.sound = false; soundToggleCount += 1; }
         else
-        { gamePlayMusic.Play(); PassengersController.sound = true; temp += 1; }
+        { gamePlayMusic.Play(); PassengersController.sound = true; soundToggleCount += 1; }
 
     }
 }
