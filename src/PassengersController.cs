@@ -38,7 +38,7 @@ public class PassengersController : MonoBehaviour
     /// Holds the clip assigned to thanxSound in the Inspector, because every stop overwrites
     /// thanxSound.clip with a station name and LevelComplete needs the original back.
     /// </summary>
-    AudioClip thnxN;
+    AudioClip thanksClip;
 
     bool rotateCamera;
 
@@ -81,7 +81,7 @@ public class PassengersController : MonoBehaviour
 
 
         // Cached before any stop replaces the clip.
-        thnxN = thanxSound.clip;
+        thanksClip = thanxSound.clip;
 
         
     }
@@ -957,7 +957,7 @@ public class PassengersController : MonoBehaviour
 
         gameplaySound.Stop();
 
-        thanxSound.clip = thnxN;
+        thanxSound.clip = thanksClip;
         thanxSound.Play();
 
         // Signals Timer that the game is won and stops the countdown.
