@@ -199,19 +199,19 @@ public class PassengersController : MonoBehaviour
     /// <summary>
     /// Assigns passengers gameobjects and their animators.
     /// </summary>
-    /// <param name="index">Index.</param>
-    IEnumerator PassengersInit(int index)
+    /// <param name="passengerCount">Passengers the level uses.</param>
+    IEnumerator PassengersInit(int passengerCount)
     {
-        // index is the passenger count for the level and must not exceed the number of Passenger_N
-        // tags in the scene, or FindGameObjectWithTag returns null and GetComponent throws.
-        passengers = new GameObject[index];
-        passengerAnimators = new Animator[index];
+        // passengerCount must not exceed the number of Passenger_N tags in the scene, or
+        // FindGameObjectWithTag returns null and GetComponent throws.
+        passengers = new GameObject[passengerCount];
+        passengerAnimators = new Animator[passengerCount];
 
         // Waits for the scene to spawn the passengers. The total of 2 s before the first wave
         // still runs after StartInitial at 1 s, so passengersPath is filled by the time it is
         // read.
         yield return new WaitForSeconds(0.75f);
-        for (int i = 0; i < index; i++)
+        for (int i = 0; i < passengerCount; i++)
         {
             passengers[i] = GameObject.FindGameObjectWithTag("Passenger_" + (i + 1));
             passengerAnimators[i] = passengers[i].GetComponent<Animator>();
